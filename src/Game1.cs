@@ -9,7 +9,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Storage;
 
 namespace GameTraining360
 {
@@ -624,7 +623,7 @@ namespace GameTraining360
                     // While a transition runs, the screen below only draws once the doors have
                     // closed (CloseTransition). The doors are then drawn on top of it. Input for
                     // that screen is not processed during the transition.
-                    if (!TransitionDone)
+                    if (TransitionDone)
                         UpdateMenu();
                     else
                     {
@@ -639,7 +638,7 @@ namespace GameTraining360
                     UpdateIntro(gameTime);
                     break;
                 case 2: //Arcade Select here
-                    if (!TransitionDone)
+                    if (TransitionDone)
                         UpdateArcadeScreen();
                     else
                     {
@@ -656,7 +655,7 @@ namespace GameTraining360
                 case 3: //Campaign Select here
                     break;
                 case 4: //credit screen
-                    if (!TransitionDone)
+                    if (TransitionDone)
                         UpdateCredits();
                     else
                     {
@@ -761,7 +760,7 @@ namespace GameTraining360
                     if (numplayers == 1 || player2Found)
                     {
                         menuUp = true;
-                        MenuMove.Play(MenuVolume);
+                        MenuMove.Play(MenuVolume, 0f, 0f);
                         menuCount = 5;
                         // The selection wraps over 0 to 5: Campaign, Arcade, Buy, Players,
                         // Credits, Exit.
@@ -780,7 +779,7 @@ namespace GameTraining360
                     if (numplayers == 1 || player2Found)
                     {
                         menuUp = false;
-                        MenuMove.Play(MenuVolume);
+                        MenuMove.Play(MenuVolume, 0f, 0f);
                         menuCount = 5;
                         if (menuSelection > 0)
                         {
@@ -794,7 +793,7 @@ namespace GameTraining360
                 }
                 if (currentKState.IsKeyDown(Keys.Enter) && lastKState.IsKeyUp(Keys.Enter) || CheckInput(Buttons.A))
                 {
-                    MenuSelect.Play(MenuVolume);
+                    MenuSelect.Play(MenuVolume, 0f, 0f);
                     switch (menuSelection)
                     {
                         case 0:
@@ -1113,7 +1112,7 @@ namespace GameTraining360
             //up to a certain level
             if (CheckInput(Buttons.DPadRight) || CheckInput(Buttons.LeftThumbstickRight) || CheckInput(Buttons.RightThumbstickRight))
             {
-                MenuMove.Play(MenuVolume);
+                MenuMove.Play(MenuVolume, 0f, 0f);
                 if (levelSelected < numLevels)
                         levelSelected ++;
                     else
@@ -1121,7 +1120,7 @@ namespace GameTraining360
             }
             if (CheckInput(Buttons.DPadLeft) || CheckInput(Buttons.LeftThumbstickLeft) || CheckInput(Buttons.RightThumbstickLeft))
             {
-                MenuMove.Play(MenuVolume);
+                MenuMove.Play(MenuVolume, 0f, 0f);
                 if (levelSelected > 1)
                     levelSelected--;
                 else
@@ -1134,7 +1133,7 @@ namespace GameTraining360
                 { }
                 else
                 {
-                    MenuSelect.Play(MenuVolume);
+                    MenuSelect.Play(MenuVolume, 0f, 0f);
                     level = levelSelected;
                     ActiveUpdate = 7;
                     menuThemePlaying = false;
@@ -1155,7 +1154,7 @@ namespace GameTraining360
             }
             if (CheckInput(Buttons.B))
             {
-                MenuSelect.Play(MenuVolume);
+                MenuSelect.Play(MenuVolume, 0f, 0f);
                 ActivateTransition();
                 ActiveUpdate = 0;
             }
@@ -2748,7 +2747,7 @@ namespace GameTraining360
         {           
             // Immediate mode with SaveState draws each sprite as soon as it is submitted and puts
             // the device state back afterwards.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
             switch (IntroState)
             {
                 case 0:
@@ -2989,7 +2988,7 @@ namespace GameTraining360
 
 
                             ButtonIcons[i].SoundPlayed = true;
-                            Hit.Play(MenuVolume - .2f);
+                            Hit.Play(MenuVolume - .2f, 0f, 0f);
                             // Hits fill the fuse meter up to +25. Each miss takes one away down to
                             // -25.
                             if (successNum < 25)
@@ -3011,7 +3010,7 @@ namespace GameTraining360
                                 LastHit = false;
                                 resetCombo(1);
                                 ButtonIcons[i].SoundPlayed = true;
-                                Miss.Play(MenuVolume);
+                                Miss.Play(MenuVolume, 0f, 0f);
                                 failCount++;
                                 // failCount cycles from 0 to 3. Nothing in this file reads it.
                                 if (failCount > 3)
@@ -3068,7 +3067,7 @@ namespace GameTraining360
 
 
                             ButtonIcons2[i].SoundPlayed = true;
-                            Hit.Play(MenuVolume - .2f);
+                            Hit.Play(MenuVolume - .2f, 0f, 0f);
                             if (successNum2 < 25)
                             {
                                 successNum2++;
@@ -3087,7 +3086,7 @@ namespace GameTraining360
                             {
                                 resetCombo(2);
                                 ButtonIcons2[i].SoundPlayed = true;
-                                Miss.Play(MenuVolume);
+                                Miss.Play(MenuVolume, 0f, 0f);
                                 failCount2++;
                                 if (failCount2 > 3)
                                 {
@@ -3174,7 +3173,7 @@ namespace GameTraining360
             // the opening sound plays too.
             if (!soundFired2)
             {
-                CloseDoor.Play(.6f);
+                CloseDoor.Play(.6f, 0f, 0f);
                 soundFired2 = true;
             }
             if (!CloseTransition)
@@ -3188,7 +3187,7 @@ namespace GameTraining360
                 {
                     if (!soundFired)
                     {
-                        DoorClosed.Play(.6f);
+                        DoorClosed.Play(.6f, 0f, 0f);
                         soundFired = true;
                     }
                     wait--;
@@ -3208,7 +3207,7 @@ namespace GameTraining360
             {
                 if (!soundFired2)
                 {
-                    CloseDoor.Play(.6f);
+                    CloseDoor.Play(.6f, 0f, 0f);
                     soundFired2 = true;
                 }
                 if (Pos1.X > -640)

@@ -1,0 +1,19 @@
+using System;
+
+namespace GameTraining360
+{
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        static void Main(string[] args)
+        {
+            using (Game1 game = new Game1())
+            {
+                game.Components.Add(new KeyboardGamePad(game));
+                game.Run();
+            }
+        }
+    }
+}
