@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -24,7 +26,8 @@ namespace GameTraining360.Tests
         // Keys of the stand-in pad.
         public const int A = 'j', B = 'k', X = 'h', Y = 'l', Start = 'f', Back = 'g';
         // The keys that Game1 reads in play for button codes 0 to 13.
-        public static readonly int[] PlayKeys = { Tab, 'q', 'w', 'e', 'r', 't', 'y', 'u', 'i', 'o', 'p', 'a', 's', 'd' };
+        // P also pauses, so code 10 takes the pad's X.
+        public static readonly int[] PlayKeys = { Tab, 'q', 'w', 'e', 'r', 't', 'y', 'u', 'i', 'o', X, 'a', 's', 'd' };
 
         static readonly BlockingCollection<Action> GameThreadWork = new BlockingCollection<Action>();
 
@@ -64,6 +67,10 @@ namespace GameTraining360.Tests
                         Game = game;
                         game.Components.Add(new KeyboardGamePad(game));
                         game.Components.Add(new Driver(this));
+                        // Each Update draws the whole screen, and software rendering here is
+                        // slower than 60 a second: one Update a frame, as on a machine that
+                        // keeps up, lets a test see every one.
+                        game.IsFixedTimeStep = false;
                         if (beforeRun != null)
                             beforeRun(game);
                         game.Run();
@@ -173,10 +180,70 @@ namespace GameTraining360.Tests
             Until(() => Screen == 0 && DoorsDone, "the menu");
         }
 
+        /// <summary>Moves right through the menu to the option and selects it.</summary>
+        public void Choose(int option)
+        {
+            while (Get<int>("menuSelection") != option)
+                Tap(Right);
+            Tap(A);
+        }
+
+        public void ToArcade()
+        {
+            Choose(1);
+            Until(() => Screen == 2 && DoorsDone, "the arcade select");
+        }
+
+        /// <summary>
+        /// From the arcade select: the level, its info card, then play; spawns follow the given
+        /// random numbers from the first one.
+        /// </summary>
+        public void StartLevel(int level, Random spawns = null)
+        {
+            while (Get<int>("levelSelected") != level)
+                Tap(Right);
+            Tap(A);
+            ToInfoCard();
+            if (spawns != null)
+                Set("RandomNumber", spawns);
+            Tap(A);
+            Until(() => Get<bool>("Active"), "play");
+        }
+
+        public void ToInfoCard()
+        {
+            Until(() => Screen == 7 && !Get<bool>("LoadingLevel") && DoorsDone && !Get<bool>("InfoDone"), "the level's info card");
+        }
+
+        public List<ControllerButtons> Icons { get { return Get<List<ControllerButtons>>("ButtonIcons"); } }
+
+        /// <summary>
+        /// Plays as a player would until the condition holds: before the next icon reaches the
+        /// target row, presses its key once (the game keeps the last button seen).
+        /// </summary>
+        public void PlayUntil(Func<bool> condition, string what, int max = 4000, int[] keys = null)
+        {
+            keys = keys ?? PlayKeys;
+            Until(() =>
+            {
+                ControllerButtons next = Icons.Where(i => i.Pos.Y > 120).OrderBy(i => i.Pos.Y).FirstOrDefault();
+                if (next != null && Get<int>("activeState") != next.Type && keys[next.Type] != 0)
+                {
+                    Key(keys[next.Type], true);
+                    Frames(1);
+                    Key(keys[next.Type], false);
+                }
+                return condition();
+            }, what, max);
+        }
+
         public void Dispose()
         {
             if (!Ended)
             {
+                // A load still running on the game's threads would finish in the next game.
+                if (error == null)
+                    Until(() => Get<Microsoft.Xna.Framework.Audio.SoundEffect>("MenuMove") != null && (Screen != 7 || !Get<bool>("FirstRun") && !Get<bool>("LoadingLevel")), "the loads to finish");
                 exitAsked = true;
                 toGame.Release();
                 toTest.Wait(TimeSpan.FromSeconds(60));
