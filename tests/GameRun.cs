@@ -19,7 +19,7 @@ namespace GameTraining360.Tests
     /// thread kept for every game, and holds it after each drawn frame so that a test steps it
     /// frame by frame and types into its window through SDL key events.
     /// </summary>
-    sealed class GameRun : IDisposable
+    public sealed class GameRun : IDisposable
     {
         public const int Enter = 13, Tab = 9, Space = 32, LeftShift = 0x400000E1;
         public const int Up = 0x40000052, Down = 0x40000051, Left = 0x40000050, Right = 0x4000004F;
@@ -162,6 +162,11 @@ namespace GameTraining360.Tests
         public void Set(string field, object value)
         {
             Field(field).SetValue(Game, value);
+        }
+
+        public object Call(string method, params object[] args)
+        {
+            return typeof(Game1).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(Game, args);
         }
 
         static FieldInfo Field(string name)
