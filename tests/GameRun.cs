@@ -185,6 +185,14 @@ namespace GameTraining360.Tests
             Until(() => Screen == 0 && DoorsDone, "the menu");
         }
 
+        /// <summary>Presses the key that leaves for the menu and waits out the doors.</summary>
+        public void ReturnToMenu(int key)
+        {
+            Tap(key);
+            Assert.Equal(0, Screen);
+            Until(() => DoorsDone, "the menu");
+        }
+
         /// <summary>Moves right through the menu to the option and selects it.</summary>
         public void Choose(int option)
         {

@@ -95,9 +95,7 @@ namespace GameTraining360.Tests
                 Assert.Equal(new[] { 1, 2, 0, 2 }, modes);
                 Guide.SimulateTrialMode = true;
 
-                run.Tap(GameRun.B);
-                Assert.Equal(0, run.Screen);
-                run.Until(() => run.DoorsDone, "the menu");
+                run.ReturnToMenu(GameRun.B);
                 run.ToArcade();
                 run.Tap(GameRun.Right);
                 run.Tap(GameRun.A);
@@ -159,9 +157,7 @@ namespace GameTraining360.Tests
                 Assert.Same(run.Get<Texture2D[]>("LevelInfo")[5], run.Get<Texture2D>("ButtonInfo"));
                 run.Tap(GameRun.A);
                 run.PlayUntil(() => run.Get<bool>("Win"), "the second win panel");
-                run.Tap(GameRun.B);
-                Assert.Equal(0, run.Screen);
-                run.Until(() => run.DoorsDone, "the menu");
+                run.ReturnToMenu(GameRun.B);
             }
         }
     
@@ -220,9 +216,7 @@ namespace GameTraining360.Tests
                 run.Set("RandomNumber", new Bunches());
                 run.Tap(GameRun.A);
                 run.Until(() => run.Get<bool>("gameOver"), "the bomb again");
-                run.Tap(GameRun.B);
-                Assert.Equal(0, run.Screen);
-                run.Until(() => run.DoorsDone, "the menu");
+                run.ReturnToMenu(GameRun.B);
             }
         }
 
@@ -248,9 +242,7 @@ namespace GameTraining360.Tests
                     Assert.Equal(MediaState.Playing, MediaPlayer.State);
                 }
                 run.Tap(GameRun.Start);
-                run.Tap(GameRun.A);
-                Assert.Equal(0, run.Screen);
-                run.Until(() => run.DoorsDone, "the menu");
+                run.ReturnToMenu(GameRun.A);
             }
         }
 
@@ -292,8 +284,7 @@ namespace GameTraining360.Tests
                 Assert.Equal(MediaState.Playing, MediaPlayer.State);
 
                 run.Tap(GameRun.Start);
-                run.Tap(GameRun.A);
-                run.Until(() => run.DoorsDone, "the menu");
+                run.ReturnToMenu(GameRun.A);
                 run.ToArcade();
                 run.Tap(GameRun.Down);
                 run.Tap(GameRun.Down);
@@ -378,9 +369,7 @@ namespace GameTraining360.Tests
                     Assert.Equal(4, run.Screen);
                     AssertPlaying(run, "CreditTheme");
                     run.Until(() => run.DoorsDone, "the credits");
-                    run.Tap(back);
-                    Assert.Equal(0, run.Screen);
-                    run.Until(() => run.DoorsDone, "the menu");
+                    run.ReturnToMenu(back);
                 }
             }
         }
