@@ -21,7 +21,7 @@ namespace GameTraining360.Tests
     /// </summary>
     public sealed class GameRun : IDisposable
     {
-        public const int Enter = 13, Tab = 9, Space = 32, LeftShift = 0x400000E1;
+        public const int Enter = 13, Tab = 9, Space = 32;
         public const int Up = 0x40000052, Down = 0x40000051, Left = 0x40000050, Right = 0x4000004F;
         // Keys of the stand-in pad.
         public const int A = 'j', B = 'k', X = 'h', Y = 'l', Start = 'f', Back = 'g';
@@ -43,7 +43,6 @@ namespace GameTraining360.Tests
 
         public Game1 Game;
         public bool Ended;
-        public int Frame;
         Exception error;
         int remaining;
         bool exitAsked;
@@ -98,7 +97,6 @@ namespace GameTraining360.Tests
 
             public override void Draw(GameTime gameTime)
             {
-                run.Frame++;
                 if (run.exitAsked || --run.remaining > 0)
                     return;
                 run.toTest.Release();
