@@ -39,7 +39,7 @@ namespace GameTraining360
 
         public bool CheckColors()
         {
-            return (Image == new Texture2D(null, 0, 1));
+            return (Image == null);
         }
     }
     

@@ -2005,9 +2005,7 @@ namespace GameTraining360
                 int rand = 0;
                 // Scale is 0.5 to 2.5 times the frame size.
                 float zoom = (float)(RandomNumber.NextDouble() * 2 + .5);
-                // The search stops at Count - 1, so the last instance in MovieInstances is never
-                // picked here.
-                while (!added && rand < MovieInstances.Count - 1)
+                while (!added && rand < MovieInstances.Count)
                 {
                     if (MovieInstances[rand].done)
                     {

@@ -90,11 +90,10 @@ namespace GameTraining360
         {
             Pos = NewPos;
             this.done = false; //turns animations back on
-            // The size is scaled in place, so each activation multiplies the size left by the one
-            // before. Repeated zooms other than 1 compound.
-            spriteHeight = (int)(spriteHeight*zoom) ;
-            spriteWidth = (int)(spriteWidth*zoom);
-            destinationRect = new Rectangle((int)NewPos.X, (int)NewPos.Y, spriteWidth, spriteHeight);
+            // Only the box on screen is scaled; the frame size on the sheet stays as it is.
+            int zoomedHeight = (int)(spriteHeight*zoom) ;
+            int zoomedWidth = (int)(spriteWidth*zoom);
+            destinationRect = new Rectangle((int)NewPos.X, (int)NewPos.Y, zoomedWidth, zoomedHeight);
             currentFrameW = 0;
             currentFrameH = 0;
             timer = 0f;

@@ -123,6 +123,7 @@ namespace GameTraining360.Tests
 
                 run.Until(() => run.Icons.Count > 0, "an icon");
                 ControllerButtons first = run.Icons[0];
+                Assert.False(first.CheckColors());
                 run.Tap(GameRun.PlayKeys[first.Type]);
                 run.Until(() => run.Get<int>("score") > 0, "the hit");
                 Assert.Equal(100, run.Get<int>("score"));

@@ -30,5 +30,16 @@ namespace GameTraining360.Tests
                 Assert.Equal(!loop, movie.done);
             }
         }
+
+        [Fact]
+        public void ZoomScalesOnlyTheBoxOnScreenNotTheFramesCutFromTheSheet()
+        {
+            MovieInstance movie = new MovieInstance(2, 3, new Rectangle(0, 0, 10, 10), null, true);
+            movie.Activate(new Vector2(10, 20), 2f);
+            movie.Activate(new Vector2(10, 20), 2f);
+            movie.Update(Step);
+            Assert.Equal(new Rectangle(150, 0, 150, 150), movie.sourceRect);
+            Assert.Equal(new Rectangle(10, 20, 300, 300), movie.destinationRect);
+        }
     }
 }
