@@ -2743,8 +2743,7 @@ namespace GameTraining360
         
         public void UpdateIntro(GameTime gameTime)
         {           
-            // Immediate mode with SaveState draws each sprite as soon as it is submitted and puts
-            // the device state back afterwards.
+            // Immediate mode draws each sprite as soon as it is submitted.
             spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
             switch (IntroState)
             {
