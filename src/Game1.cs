@@ -1627,16 +1627,16 @@ namespace GameTraining360
                             totalButtons++;
                             totalButtons2++;
                             // Icons start at y = 650 and rise. Columns line up with the target row
-                            // from DrawButtons: x = offsety + widthOffset * type. In single-player
+                            // from DrawButtons: x = offsetx + widthOffset * type. In single-player
                             // type 13 sits at 287 + 64 * 13 = 1119.
                             int buttonsStart = 650;
-                            int offsety = 290;
+                            int offsetx = 290;
                             int widthOffset = 64;
                             float zoom = 1f;
                             if (numplayers == 1)
                             {
                                 buttonsStart = 650;
-                                offsety = 287;
+                                offsetx = 287;
                                 widthOffset = 64;
                             }
                             else
@@ -1644,7 +1644,7 @@ namespace GameTraining360
                                 // In two-player mode player one's icons use half-size columns
                                 // starting at 190.
                                 buttonsStart = 650;
-                                offsety = 190;
+                                offsetx = 190;
                                 widthOffset = 32;
                                 zoom = .5f;
 
@@ -1652,49 +1652,49 @@ namespace GameTraining360
                             switch (switchNum)
                             {
                                 case 0:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety, buttonsStart), LeftTrigger, 0, Color.White, zoom));//this could break if someone connects a arcade stick rather than using xbox controller, the values could all be wrong
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx, buttonsStart), LeftTrigger, 0, Color.White, zoom));//this could break if someone connects a arcade stick rather than using xbox controller, the values could all be wrong
                                     break;
                                 case 1:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), LeftBumper, 1, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), LeftBumper, 1, Color.White, zoom));
                                     break;
                                 case 2:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), LeftStick, 2, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), LeftStick, 2, Color.White, zoom));
                                     break;
 
                                 case 3:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), DPadLeft, 3, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), DPadLeft, 3, Color.White, zoom));
                                     break;
                                 case 4:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), DPadRight, 4, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), DPadRight, 4, Color.White, zoom));
                                     break;
                                 case 5:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), DPadUp, 5, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), DPadUp, 5, Color.White, zoom));
                                     break;
                                 case 6:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), DPadDown, 6, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), DPadDown, 6, Color.White, zoom));
                                     break;
 
                                 case 7:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), RightStick, 7, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), RightStick, 7, Color.White, zoom));
                                     break;
                                 case 8:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), RightBumper, 8, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), RightBumper, 8, Color.White, zoom));
                                     break;
                                 case 9:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), RightTrigger, 9, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), RightTrigger, 9, Color.White, zoom));
                                     break;
 
                                 case 10:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), XButton, 10, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), XButton, 10, Color.White, zoom));
                                     break;
                                 case 11:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), YButton, 11, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), YButton, 11, Color.White, zoom));
                                     break;
                                 case 12:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), AButton, 12, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), AButton, 12, Color.White, zoom));
                                     break;
                                 case 13:
-                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), BButton, 13, Color.White, zoom));
+                                    ButtonIcons.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), BButton, 13, Color.White, zoom));
                                     break;
                             }
 
@@ -1703,55 +1703,55 @@ namespace GameTraining360
                             if (numplayers == 2)
                             {
                                 buttonsStart = 650;
-                                offsety = 648;
+                                offsetx = 648;
                                 widthOffset = 32;
                                 zoom = .5f;
                                 switch (switchNum)
                                 {
                                     case 0:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety, buttonsStart), LeftTrigger, 0, Color.White, zoom));//this could break if someone connects a arcade stick rather than using xbox controller, the values could all be wrong
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx, buttonsStart), LeftTrigger, 0, Color.White, zoom));//this could break if someone connects a arcade stick rather than using xbox controller, the values could all be wrong
                                         break;
                                     case 1:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), LeftBumper, 1, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), LeftBumper, 1, Color.White, zoom));
                                         break;
                                     case 2:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), LeftStick, 2, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), LeftStick, 2, Color.White, zoom));
                                         break;
 
                                     case 3:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), DPadLeft, 3, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), DPadLeft, 3, Color.White, zoom));
                                         break;
                                     case 4:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), DPadRight, 4, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), DPadRight, 4, Color.White, zoom));
                                         break;
                                     case 5:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), DPadUp, 5, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), DPadUp, 5, Color.White, zoom));
                                         break;
                                     case 6:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), DPadDown, 6, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), DPadDown, 6, Color.White, zoom));
                                         break;
 
                                     case 7:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), RightStick, 7, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), RightStick, 7, Color.White, zoom));
                                         break;
                                     case 8:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), RightBumper, 8, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), RightBumper, 8, Color.White, zoom));
                                         break;
                                     case 9:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), RightTrigger, 9, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), RightTrigger, 9, Color.White, zoom));
                                         break;
 
                                     case 10:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), XButton, 10, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), XButton, 10, Color.White, zoom));
                                         break;
                                     case 11:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), YButton, 11, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), YButton, 11, Color.White, zoom));
                                         break;
                                     case 12:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), AButton, 12, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), AButton, 12, Color.White, zoom));
                                         break;
                                     case 13:
-                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsety + widthOffset * switchNum, buttonsStart), BButton, 13, Color.White, zoom));
+                                        ButtonIcons2.Add(new ControllerButtons(new Vector2(offsetx + widthOffset * switchNum, buttonsStart), BButton, 13, Color.White, zoom));
                                         break;
                                 }
                             }
@@ -2056,25 +2056,24 @@ namespace GameTraining360
             #region ButtonDisplay on Screen
             if (numplayers == 1)
             {
-                // Target row: x from 140 in steps of 64 (single-player) or 32 (two-player),
-                // matching the icon columns at y = 287, 190 and 648. The first two arguments are
-                // passed as (xpos, ypos) even though their names read the other way.
+                // Target row: y = 140, in steps of 64 (single-player) or 32 (two-player),
+                // matching the icon columns that start at x = 287, 190 and 648.
                 int bStart = 110 + offset;
-                int YPOS = 287;
+                int XPOS = 287;
                 int xoffset = 64;
-                DrawAllButtons(YPOS, bStart, xoffset, 1, Color.White);
+                DrawAllButtons(XPOS, bStart, xoffset, 1, Color.White);
 
             }
             else
             {
                 int bStart = 110 + offset;
-                int YPOS = 190;
+                int XPOS = 190;
                 int xoffset = 32;
-                DrawAllButtons(YPOS, bStart, xoffset, .5f, Color.White);
+                DrawAllButtons(XPOS, bStart, xoffset, .5f, Color.White);
                 bStart = 110 + offset;
-                YPOS = 648;
+                XPOS = 648;
                 xoffset = 32;
-                DrawAllButtons(YPOS, bStart, xoffset, .5f, Color.White);
+                DrawAllButtons(XPOS, bStart, xoffset, .5f, Color.White);
 
             }
             #endregion
