@@ -1614,9 +1614,7 @@ namespace GameTraining360
                                 // Inside a bunch each icon shifts by -2, -1, 0 or +1 from the last
                                 // one, so the buttons stay near each other. Leaving 0 to 13 resets
                                 // to 6.
-                                int temp = 1;
-                                temp = RandomNumber2.Next(4) - 2;
-                                switchNum += temp;
+                                switchNum += RandomNumber2.Next(4) - 2;
                                 if(switchNum > 13 || switchNum < 0)
                                 {
                                     switchNum = 6;
@@ -2136,7 +2134,6 @@ namespace GameTraining360
             // successNum is -25 to 25, so tempSuccess is 0 to 50 and the fuse is 0 to 550 px tall.
             // Example: successNum 0 gives a 275 px fuse from y = 440 down to 715.
             int tempSuccess = successNum + 25;
-            float successNumOff = 50 / Math.Max(tempSuccess, 1);
             Color successColor = Color.White;
             if (Active)
             {
@@ -2794,7 +2791,6 @@ namespace GameTraining360
 
                     break;
                 case 2: //loading... state
-                    bool temp = false;
                     if (!introLoad)
                     {
                         introLoad = true;
