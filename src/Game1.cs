@@ -1208,8 +1208,8 @@ namespace GameTraining360
             }
             else
             {
-                spriteBatch.Draw(LevelInfo[10], new Vector2(-LevelInfo[levelSelected].Width / 2, 400 - LevelInfo[levelSelected].Height / 2), tempColor);
-                if (Guide.IsTrialMode && !DemoLevels[10])
+                spriteBatch.Draw(LevelInfo[numLevels], new Vector2(-LevelInfo[levelSelected].Width / 2, 400 - LevelInfo[levelSelected].Height / 2), tempColor);
+                if (Guide.IsTrialMode && !DemoLevels[numLevels])
                 {
                     spriteBatch.Draw(FullOnly, new Vector2(-LevelInfo[levelSelected].Width / 2, 400 - LevelInfo[levelSelected].Height / 2), tempColor);
                 }
@@ -1219,8 +1219,7 @@ namespace GameTraining360
             {
                 spriteBatch.Draw(FullOnly, new Vector2(640 - LevelInfo[levelSelected].Width / 2, 400 - LevelInfo[levelSelected].Height / 2), Color.White);
             }
-            // Uses the literal 10, not numLevels, for the right-hand wrap.
-            if (levelSelected < 10)
+            if (levelSelected < numLevels)
             {
                 spriteBatch.Draw(LevelInfo[levelSelected + 1], new Vector2(1280 - LevelInfo[levelSelected].Width / 2, 400 - LevelInfo[levelSelected].Height / 2), tempColor);
                 if (Guide.IsTrialMode && !DemoLevels[levelSelected + 1])
