@@ -3327,7 +3327,6 @@ namespace GameTraining360
                     LEVELTXT4 = ActiveContent.Load<Texture2D>("EarthExplosion4");
                     MovieInstances.Clear();
                     // Twelve instances, three of each sheet, so several copies can play at once.
-                    // UpdateMovies only ever picks from the first eleven.
                     MovieInstances.Add(new MovieInstance(8, 12, LEVELTXT1, true));
                     MovieInstances.Add(new MovieInstance(9, 4, LEVELTXT2, true));
                     MovieInstances.Add(new MovieInstance(9, 4, LEVELTXT3, true));
