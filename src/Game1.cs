@@ -1373,9 +1373,9 @@ namespace GameTraining360
                 LastHit = true;
                 Pause = false;
                 // The level loads off the game thread. LoadingLevel stays true until ChooseLevel
-                // finishes. This local hides the level field, hence this.level.
-                Thread level = new Thread(delegate() { ChooseLevel(this.level); });
-                level.Start();
+                // finishes.
+                Thread levelThread = new Thread(delegate() { ChooseLevel(level); });
+                levelThread.Start();
             }
             // The info card waits for A only after loading ends and the doors are fully open.
             // Music starts with that press, not when loading finishes.
